@@ -18,9 +18,11 @@ public class GameTests
 	static Vector3 At(string name) => Find(name).transform.position;
 	static float VelocityX() => Find("Player").GetComponent<Rigidbody2D>().velocity.x;
 
-	static GameObject Spawn(string prefab, float x, float y)
+	static Generate Level => Find("Generate").GetComponent<Generate>();
+
+	static GameObject Spawn(GameObject prefab, float x, float y)
 	{
-		var g = (GameObject)UnityEngine.Object.Instantiate((GameObject)typeof(Generate).GetField(prefab).GetValue(Find("Generate").GetComponent<Generate>()));
+		var g = (GameObject)UnityEngine.Object.Instantiate(prefab);
 		g.transform.position = new Vector3(x, y, 0);
 		return g;
 	}
@@ -114,8 +116,8 @@ public class GameTests
 	{
 		Host.Start("level1");
 		Host.Run("wait 0.1");
-		Spawn("platform0", 0, 9);
-		Spawn("brick0", 0, 9.4f);
+		Spawn(Level.platform0, 0, 9);
+		Spawn(Level.brick0, 0, 9.4f);
 		Host.Run("wait 0.01");
 		Assert.Equal(1, PlayerPrefs.GetInt("score"));
 		Assert.Equal((0, 0), (Count("rud(Clone)"), Count("brick0(Clone)")));
@@ -138,10 +140,10 @@ public class GameTests
 	{
 		Host.Start("level1");
 		Host.Run("wait 0.1");
-		Spawn("platform0", 0, -5);
+		Spawn(Level.platform0, 0, -5);
 		Host.Run("wait 0.01");
 		// Held still (no random x, no thinning, no rising), so only brickDestroy acts on it.
-		Spawn("brick0", At("rud(Clone)").x + 1, -4.6f).GetComponent<mozgas>().enabled = false;
+		Spawn(Level.brick0, At("rud(Clone)").x + 1, -4.6f).GetComponent<mozgas>().enabled = false;
 		Host.Run("wait 0.01");
 		Assert.Equal(1, Count("brick0(Clone)"));
 		Host.Run($"place brick0(Clone) {At("rud(Clone)").x + 1.2f} -4.6");
