@@ -31,7 +31,7 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> Objects() => Roots.SelectMany(Tree);
 		static IEnumerable<GameObject> Tree(GameObject g) => g.transform.children.SelectMany(c => Tree(c.gameObject)).Prepend(g);
-		static List<MonoBehaviour> Behaviours() => Objects().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+		static List<MonoBehaviour> Behaviours(IEnumerable<GameObject> objects) => objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 
 		internal static bool InScene(GameObject g)
 		{
@@ -74,14 +74,14 @@ namespace UnityEngine
 			loading = true;
 			Scenes[scene]();
 			loading = false;
-			foreach (var b in Behaviours()) Send(b, "Awake");
+			foreach (var b in Behaviours(Objects())) Send(b, "Awake");
 		}
 
 		public static void Frame(float deltaTime)
 		{
 			float delta = deltaTime * Time.timeScale;
 			Now += delta;
-			var all = Behaviours();
+			var all = Behaviours(Objects());
 			foreach (var b in all.Where(b => b.enabled && !b.started))
 			{
 				b.started = true;
@@ -95,7 +95,7 @@ namespace UnityEngine
 			foreach (var r in Objects().SelectMany(g => g.components).OfType<Rigidbody2D>())
 				r.transform.position += r.velocity * delta;
 			Drawn.Clear();
-			foreach (var b in Behaviours().Where(b => b.enabled && b.started)) Send(b, "OnGUI");
+			foreach (var b in Behaviours(Objects()).Where(b => b.enabled && b.started)) Send(b, "OnGUI");
 
 			foreach (var d in Doomed.Where(d => d.due <= Now).ToList())
 			{
@@ -138,7 +138,7 @@ namespace UnityEngine
 					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (f.GetValue(c) is Object v && map.TryGetValue(v, out var mine)) f.SetValue(c, mine);
 			Roots.Add(copy);
-			foreach (var b in Tree(copy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList()) Send(b, "Awake");
+			foreach (var b in Behaviours(Tree(copy))) Send(b, "Awake");
 			return map[original];
 		}
 
