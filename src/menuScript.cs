@@ -20,10 +20,10 @@ public class menuScript : MonoBehaviour {
 	public AudioClip Click;
 	
 	//Button parameters
-	int ButtonWidth = (Screen.width / 2);
-	int ButtonHeight = (Screen.height / 12);
-	int ButtonPositionX  = -Screen.width / 4;
-	int ButtonPositionY = -Screen.height / 20;
+	int ButtonWidth;
+	int ButtonHeight;
+	int ButtonPositionX;
+	int ButtonPositionY;
 	
 	//============================== Init =========================================
 
@@ -31,6 +31,11 @@ public class menuScript : MonoBehaviour {
 	//Set positions of elements
 	void Awake() {
 		
+	 ButtonWidth = (Screen.width / 2);
+	 ButtonHeight = (Screen.height / 12);
+	 ButtonPositionX  = -Screen.width / 4;
+	 ButtonPositionY = -Screen.height / 20;
+	
 	 // Insets are centred on the texture's anchor, so -width/2 and -height/2 make the background
 	 // cover the whole screen.
 	 Hatter.guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);

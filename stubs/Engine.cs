@@ -22,7 +22,7 @@ namespace UnityEngine
 		public static GameObject Clicked;
 
 		internal static string next;
-		internal static bool loading;
+		internal static bool loading, constructing;
 		internal static readonly List<Call> Invokes = new List<Call>();
 		internal static readonly List<(Object obj, double due)> Doomed = new List<(Object, double)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();

@@ -40,7 +40,9 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new()
 		{
-			var c = new T { gameObject = this };
+			Engine.constructing = true;
+			T c;
+			try { c = new T { gameObject = this }; } finally { Engine.constructing = false; }
 			components.Add(c);
 			if (!Engine.loading && Engine.InScene(this)) Engine.Send(c, "Awake");
 			return c;
@@ -167,7 +169,14 @@ namespace UnityEngine
 		public static int Range(int min, int max) => random.Next(min, max);
 	}
 
-	public static class Screen { public static int width = 480, height = 800; }
+	/// <summary>As in Unity, reading the size from a behaviour's constructor or field initializer throws.</summary>
+	public static class Screen
+	{
+		public static int width => Size(480);
+		public static int height => Size(800);
+		static int Size(int pixels) => Engine.constructing
+			? throw new InvalidOperationException("Screen is not readable while a component is constructed; read it in Awake or Start") : pixels;
+	}
 
 	/// <summary>Kept in memory for the life of the program.</summary>
 	public static class PlayerPrefs
