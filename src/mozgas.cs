@@ -104,8 +104,8 @@ public class mozgas : MonoBehaviour {
 			}
 			else{
 			
-			// Each call grows speed by 0.1%; at two calls per frame and 60 fps that is about 13%
-			// per second.
+			// Each call grows speed by 0.1%; every live obstacle calls it twice a frame, so the
+			// growth quickens with their number.
 			velocity = new Vector2(0,velocity.y *1.001f);
 		
 		
