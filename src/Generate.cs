@@ -30,7 +30,7 @@ public class Generate : MonoBehaviour {
 	{
 		// Platforms and bricks spawn together every 0.75 seconds; clouds every 4 seconds.
 		InvokeRepeating("CreatePlatforms", 0.75f, 0.75f);
-		InvokeRepeating("CreateBrick0",0.75f,0.75f);
+		InvokeRepeating("CreateBricks",0.75f,0.75f);
 		InvokeRepeating("CreateFelho1",4.0f,4.0f);
 		InvokeRepeating("CreateFelho2",4.0f,4.0f);
 	}
@@ -85,7 +85,7 @@ public class Generate : MonoBehaviour {
 	/// <summary>
 	/// Same score bands as CreatePlatforms, so brick and platform stages change together.
 	/// </summary>
-	void CreateBrick0()
+	void CreateBricks()
 	{
 		if(PlayerPrefs.GetInt("score") < 50)
 		{
