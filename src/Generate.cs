@@ -50,7 +50,7 @@ public class Generate : MonoBehaviour {
 		GUI.skin.label.fontStyle = FontStyle.Bold;
 		GUI.color = Color.red;
 		// Label starts two thirds across the screen; font size scales with screen height.
-		GUI.Label(new Rect(Screen.width/1.5f,Screen.height/200,1000,1000),string.Empty+PlayerPrefs.GetInt("score"));
+		GUI.Label(new Rect(Screen.width/1.5f,Screen.height/200,1000,1000),PlayerPrefs.GetInt("score").ToString());
 	}
 
 	/// <summary>
