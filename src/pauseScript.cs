@@ -28,7 +28,7 @@ public class pauseScript : MonoBehaviour {
 		GUI.color = Color.white;
 		GUI.skin.box.fontSize = Screen.height / 25;
 		
-		GUI.Box(new Rect((Screen.width/2) - width/2, (1*Screen.height/2) - height/2, width, height), "Pause");
+		GUI.Box(new Rect((Screen.width/2) - width/2, (Screen.height/2) - height/2, width, height), "Pause");
 		
 			GUI.color = Color.red;
 			GUI.skin.label.fontSize = Screen.height / 10;
